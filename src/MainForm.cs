@@ -1103,8 +1103,11 @@ namespace AngleMouse
 
             if (chkHide.Checked)
             {
-                cmdTray_Click(sender, e);
-                _showedTrayTipThisRun = false;
+                BeginInvoke((MethodInvoker)delegate // after the window is shown: Mono hangs if ShowInTaskbar changes before
+                {
+                    cmdTray_Click(sender, e);
+                    _showedTrayTipThisRun = false;
+                });
             }
             else
             {
@@ -1541,19 +1544,23 @@ namespace AngleMouse
 
         private void UpdateCustomWidgets()
         {
-            numMaxGauss.Minimum = _o.MinGaussianStdev;
-            numMinGauss.Maximum = _o.MaxGaussianStdev;
+            // read first: a limit below may move a value, whose handler writes it into _o
+            int minGauss = _o.MinGaussianStdev, maxGauss = _o.MaxGaussianStdev;
+            uint minGain = _o.MinGain, maxGain = _o.MaxGain;
 
-            numMaxGain.Minimum = _o.MinGain;
-            numMinGain.Maximum = _o.MaxGain;
+            numMaxGauss.Minimum = minGauss;
+            numMinGauss.Maximum = maxGauss;
+
+            numMaxGain.Minimum = minGain;
+            numMinGain.Maximum = maxGain;
 
             chkActivate.Checked = _o.IsActive;
             numDistanceThreshold.Value = (decimal)_o.DistanceThreshold;
             numQueueLength.Value = _o.QueueLength;
-            numMaxGauss.Value = _o.MaxGaussianStdev;
-            numMinGauss.Value = _o.MinGaussianStdev;
-            numMaxGain.Value = _o.MaxGain;
-            numMinGain.Value = _o.MinGain;
+            numMaxGauss.Value = maxGauss;
+            numMinGauss.Value = minGauss;
+            numMaxGain.Value = maxGain;
+            numMinGain.Value = minGain;
             chkUsePA.Checked = _o.UsePointerAcceleration;
             UpdateGraphOfWeights(_o.QueueLength - 1, _o.MinGaussianStdev, _o.MaxGaussianStdev);
         }
@@ -1645,6 +1652,7 @@ namespace AngleMouse
         {
             _o.IsActive = !_o.IsActive;
             chkActivate.Checked = _o.IsActive;
+            SetMouseHook(_o.IsActive);
             if (tabMain.SelectedIndex == 0)
                 CheckForPreset();
         }
