@@ -1093,6 +1093,7 @@ namespace AngleMouse
 
         private void MainForm_Load(object sender, EventArgs e)
         {
+            Load -= MainForm_Load; // once, as on Windows: Mono raises Load again each time ShowInTaskbar recreates the window
             _savedGain = ControlPanel.MouseGain;
             _savedUsePA = ControlPanel.EnhancePointingPrecision;
 
@@ -1130,6 +1131,7 @@ namespace AngleMouse
                 ControlPanel.MouseGain = _savedGain;
                 ControlPanel.EnhancePointingPrecision = _savedUsePA;
             }
+            sysIcon.Dispose(); // leave the tray while the display is open, not in the finalizer after it has closed
         }
 
         #endregion
