@@ -1040,6 +1040,8 @@ namespace AngleMouse
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                MessageBox.Show(this, String.Format("The settings could not be saved to {0}.\r\n{1}", file, e.Message),
+                    Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
